@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JumpProgressScript : MonoBehaviour
+{
+    public GameObject player;
+}

@@ -1,0 +1,6 @@
+public class LevelClass
+{
+    public int levelid;
+    public string displayName;
+    public string description;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScoreController : MonoBehaviour
+{
+    public float rawScore;
+}
