@@ -87,8 +87,8 @@ public class spawnManager : MonoBehaviour
         {
             // Find returns null when no spawn in the preset has this tag, and that null is passed
             // on to setClassInfo.
-            SpawnObjectElement setClasss = SettingsScript.Instance.currPreset.spawns.Find(y => y.tag == x.getObstacleTag());
-            x.setClassInfo(setClasss);
+            SpawnObjectElement classInfo = SettingsScript.Instance.currPreset.spawns.Find(y => y.tag == x.getObstacleTag());
+            x.setClassInfo(classInfo);
             x.phaseStart(false);
         }
 
