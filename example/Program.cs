@@ -55,48 +55,48 @@ EngineLoop.Frame(0.02f);
 area.gameObject.SendMessage("OnTriggerEnter", player);
 bool inside = area.playerInside;
 area.gameObject.SendMessage("OnTriggerExit", player);
-WriteLine($"J1 score area: scale {area.transform.localScale}, player inside {inside}, after exit {area.playerInside}");
+WriteLine($"Score area: scale {area.transform.localScale}, player inside {inside}, after exit {area.playerInside}");
 JumpProgressScript[] indicators = jumps.GetComponentsInChildren<JumpProgressScript>();
-WriteLine($"J2 jump progress at {Names(indicators, x => x.transform.position.ToString())}, player set {indicators.All(x => x.player == player.gameObject)}");
-WriteLine($"J3 spawners {Names(manager.gameObject.GetComponents<obsSpawnScript>(), x => x.GetType().Name)}");
-WriteLine($"J3 obstacles {Names(manager.GetComponentsInChildren<obstacleScript>(), x => x.name)}");
+WriteLine($"Jump progress at {Names(indicators, x => x.transform.position.ToString())}, player set {indicators.All(x => x.player == player.gameObject)}");
+WriteLine($"Spawners {Names(manager.gameObject.GetComponents<obsSpawnScript>(), x => x.GetType().Name)}");
+WriteLine($"Obstacles {Names(manager.GetComponentsInChildren<obstacleScript>(), x => x.name)}");
 
 tiles[0].gameObject.SendMessage("OnTriggerEnter", player);
 EngineLoop.Frame(1.5f);
 float indicatorScale = tiles[0].delayIndicator.transform.localScale.x;
 EngineLoop.Frame(0.5f);
 MeshRenderer renderer = tiles[0].transform.parent.GetComponent<MeshRenderer>();
-WriteLine($"J7 falling tile: indicator {indicatorScale} at 0.5 s left, then renderer {renderer.enabled}");
+WriteLine($"Falling tile: indicator {indicatorScale} at 0.5 s left, then renderer {renderer.enabled}");
 EngineLoop.Frame(3f);
-WriteLine($"J7 after tileSpawnDelay: renderer {renderer.enabled}, material {renderer.sharedMaterial.name}");
+WriteLine($"After tileSpawnDelay: renderer {renderer.enabled}, material {renderer.sharedMaterial.name}");
 
 // The next phase: its preset keeps basicWalls and crusher, with new entries, and drops the rest
 settings.currPreset = Preset("tileTouch", false, "basicWalls", "crusher");
 manager.pullVars();
-WriteLine($"J4 spawners hold {Names(manager.gameObject.GetComponents<obsSpawnScript>(), x => x.classInfo?.name)}");
-WriteLine($"J4 obstacles shown {Names(manager.GetComponentsInChildren<obstacleScript>(), x => x.gameObject.activeSelf ? x.name : null)}");
+WriteLine($"Spawners hold {Names(manager.gameObject.GetComponents<obsSpawnScript>(), x => x.classInfo?.name)}");
+WriteLine($"Obstacles shown {Names(manager.GetComponentsInChildren<obstacleScript>(), x => x.gameObject.activeSelf ? x.name : null)}");
 obstacle.transform.parent.GetComponent<scriptObstacleContainer>().UpdateChildrenVars();
-WriteLine($"J5 contained obstacle has the new entry: {obstacle.classInfo == settings.currPreset.spawns[1]}");
+WriteLine($"Contained obstacle has the new entry: {obstacle.classInfo == settings.currPreset.spawns[1]}");
 foreach (tileGroundScript tile in tiles)
 {
     tile.pullVars();
 }
 tiles[0].gameObject.SendMessage("OnTriggerEnter", player);
 tiles[0].gameObject.SendMessage("OnTriggerEnter", player);
-WriteLine($"J6 a tile touched twice: rawScore {score.rawScore}, touchCount {ground.touchCount}");
+WriteLine($"A tile touched twice: rawScore {score.rawScore}, touchCount {ground.touchCount}");
 foreach (tileGroundScript tile in tiles.Skip(1))
 {
     tile.gameObject.SendMessage("OnTriggerEnter", player);
 }
-WriteLine($"J6 all touched: rawScore {score.rawScore}, touchCount {ground.touchCount}, touched tiles {tiles.Count(x => x.playerTouched)}");
+WriteLine($"All touched: rawScore {score.rawScore}, touchCount {ground.touchCount}, touched tiles {tiles.Count(x => x.playerTouched)}");
 
 EngineLoop.Frame(0.02f, KeyCode.Escape);
-WriteLine($"J8 before: panels shown {ui.panelScore.activeSelf}, scene after Escape {SceneManager.GetActiveScene().name}");
+WriteLine($"Before game lost: panels shown {ui.panelScore.activeSelf}, scene after Escape {SceneManager.GetActiveScene().name}");
 ui.StartCoroutine("gameLost");
 EngineLoop.Frame(1.5f);
 bool shown = ui.panelScore.activeSelf && ui.panelProgress.activeSelf && ui.panelControls.activeSelf;
 EngineLoop.Frame(0.02f, KeyCode.Escape);
-WriteLine($"J8 game lost: panels shown {shown}, scene after Escape {SceneManager.GetActiveScene().name}");
+WriteLine($"Game lost: panels shown {shown}, scene after Escape {SceneManager.GetActiveScene().name}");
 
 // The world map, in the level select scene
 Add<dataManager>("DataManager").activeSave = new SaveDataClass { levelProgress = new List<SaveDataLevelElement> { new SaveDataLevelElement { levelid = 1, numRuns = 7, personalBest = 12.5f } } };
@@ -104,8 +104,8 @@ uiWorldMap map = Add<uiWorldMap>("WorldMap");
 TextMeshProUGUI[] texts = { map.textLevelName = Add<TextMeshProUGUI>("Name"), map.textLevelDescrip = Add<TextMeshProUGUI>("Description"), map.textLevelStatus = Add<TextMeshProUGUI>("Status"), map.textBestScore = Add<TextMeshProUGUI>("BestScore") };
 (map.panelBestScore, map.panelLevelInfo) = (new GameObject("BestScorePanel"), new GameObject("LevelInfoPanel"));
 map.UpdateText(new LevelClass { levelid = 1, displayName = "Canyon", description = "Narrow walls" });
-WriteLine($"J9 level 1: {Names(texts, x => x.text)}; best-score panel {map.panelBestScore.activeSelf}");
+WriteLine($"World map, level 1: {Names(texts, x => x.text)}; best-score panel {map.panelBestScore.activeSelf}");
 map.UpdateText(new LevelClass { levelid = 2, displayName = "Pit" });
 bool levelInfo = map.panelLevelInfo.activeSelf;
 map.HideLevelInfo();
-WriteLine($"J9 level 2, unplayed: best-score panel {map.panelBestScore.activeSelf}, info panel {levelInfo}, hidden {!map.panelLevelInfo.activeSelf}");
+WriteLine($"World map, level 2, unplayed: best-score panel {map.panelBestScore.activeSelf}, info panel {levelInfo}, hidden {!map.panelLevelInfo.activeSelf}");

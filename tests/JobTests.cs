@@ -56,7 +56,7 @@ public class JobTests
     static Material TileMaterial(tileGroundScript tile) => tile.transform.parent.GetComponent<MeshRenderer>().sharedMaterial;
 
     [Fact]
-    public void J1_ScoreAreaTracksThePlayerInTimeAreaMode()
+    public void ScoreAreaTracksThePlayerInTimeAreaMode()
     {
         Settings("timeArea", false);
         scoreAreaScript area = Add<scoreAreaScript>();
@@ -81,7 +81,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_JumpProgressIndicatorsAreCopiedOutsideBothWalls()
+    public void JumpProgressIndicatorsAreCopiedOutsideBothWalls()
     {
         Settings("timeArea", false);
         scriptJumpProgContainer container = Add<scriptJumpProgContainer>();
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_SpawnManagerAddsOneSpawnerPerKnownNameAndEachSpawnsItsObstacle()
+    public void SpawnManagerAddsOneSpawnerPerKnownNameAndEachSpawnsItsObstacle()
     {
         Settings("tileTouch", false, spawnerNames.Append("unknown").ToArray());
         spawnManager manager = Add<spawnManager>();
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_PullVarsGivesSpawnersAndObstaclesTheNewPresetAndHidesDroppedTags()
+    public void PullVarsGivesSpawnersAndObstaclesTheNewPresetAndHidesDroppedTags()
     {
         Settings("tileTouch", false, spawnerNames);
         spawnManager manager = Add<spawnManager>();
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_ObstacleContainerRefreshesEveryChildFromTheCurrentPreset()
+    public void ObstacleContainerRefreshesEveryChildFromTheCurrentPreset()
     {
         Settings("tileTouch", false, "crusher");
         obstacleScript obstacle = Add<obstacleScript>();
@@ -142,7 +142,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_EachTileScoresOnceUntilAllAreTouchedAndReset()
+    public void EachTileScoresOnceUntilAllAreTouchedAndReset()
     {
         tileGroundScript[] tiles = Ground("tileTouch", false);
         ScoreController score = tiles[0].scoreController.GetComponent<ScoreController>();
@@ -160,7 +160,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_TouchedTileDropsAfterItsDelayAndComesBack()
+    public void TouchedTileDropsAfterItsDelayAndComesBack()
     {
         tileGroundScript tile = Ground("timeArea", true)[0];
         Touch(tile);
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_GameLostShowsThePanelsThenSpaceOrEscapeLoadsAScene()
+    public void GameLostShowsThePanelsThenSpaceOrEscapeLoadsAScene()
     {
         foreach ((KeyCode key, string scene) in new[] { (KeyCode.Space, "sss"), (KeyCode.Escape, "levelSelect") })
         {
@@ -221,7 +221,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_WorldMapShowsLevelInfoAndBestScoreOnlyWithSavedProgress()
+    public void WorldMapShowsLevelInfoAndBestScoreOnlyWithSavedProgress()
     {
         Add<dataManager>().activeSave = new SaveDataClass { levelProgress = new List<SaveDataLevelElement> { new SaveDataLevelElement { levelid = 2, numRuns = 4, personalBest = 12.5f } } };
         uiWorldMap map = Add<uiWorldMap>();
