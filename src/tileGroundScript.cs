@@ -59,7 +59,7 @@ public class tileGroundScript : MonoBehaviour
                 currentDelay -= Time.deltaTime;
                 // The indicator grows from 0 to full as the delay runs out; with a 2 second delay
                 // and 0.5 seconds left the scale is 0.75.
-                float scaleTemp = 1.0f - (currentDelay / delayBeforeDrop) * 1.0f;
+                float scaleTemp = 1.0f - (currentDelay / delayBeforeDrop);
                 // Clamped because currentDelay can dip below zero in the frame it expires; a zero
                 // delayBeforeDrop gives NaN before clamping.
                 scaleTemp = Mathf.Clamp(scaleTemp, 0.0f, 1.0f);
@@ -76,7 +76,7 @@ public class tileGroundScript : MonoBehaviour
                 currentDelay -= Time.deltaTime;
                 // This value is not clamped, so an overshooting frame can push the scale slightly
                 // past 1.
-                float scaleTemp = 1.0f - (currentDelay / delayDropTime) * 1.0f;
+                float scaleTemp = 1.0f - (currentDelay / delayDropTime);
                 delayIndicator.transform.localScale = new Vector3(scaleTemp, 0.1f, scaleTemp);
                 delayIndicator.transform.localPosition = new Vector3(0f, -1.0f, 0f);
                 if (currentDelay <= 0)
